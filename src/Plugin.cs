@@ -25,6 +25,7 @@ public class Plugin : BasePlugin
             // owner.
             var harmony = new Harmony(PluginGuid);
             PatchInstaller.Install(harmony);
+            harmony.PatchAll(typeof(Plugin).Assembly);
             Logger.LogInfo("[ChatPrefixesClient] rich-text hooks installed.");
         }
         catch (System.Exception ex)

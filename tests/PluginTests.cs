@@ -1,4 +1,5 @@
 using System;
+using ProjectM.UI;
 using TMPro;
 using Xunit;
 
@@ -42,5 +43,34 @@ public class PluginTests
         rich.SetText("<color=red>x</color>");
         rich.SetText("plain");
         Assert.True(rich.richText);
+    }
+
+    [Fact]
+    public void QueuedElementGetsRichTextAtTheNextChatUpdate()
+    {
+        var element = new TMP_Text();
+        Hooks.Queue(element, "<color=red>[Admin]</color> hi");
+        Assert.False(element.richText);
+
+        new ClientChatSystem().OnUpdate();
+        Assert.True(element.richText);
+    }
+
+    [Fact]
+    public void BacklogPast200EntriesIsDropped()
+    {
+        var dropped = new TMP_Text[201];
+        for (var i = 0; i < dropped.Length; i++)
+        {
+            dropped[i] = new TMP_Text();
+            Hooks.Queue(dropped[i], "<#ff0000>x");
+        }
+
+        var kept = new TMP_Text();
+        Hooks.Queue(kept, "<#ff0000>x");
+        new ClientChatSystem().OnUpdate();
+
+        Assert.True(kept.richText);
+        Assert.All(dropped, element => Assert.False(element.richText));
     }
 }
