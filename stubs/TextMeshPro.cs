@@ -16,7 +16,7 @@ namespace TMPro
 
     public class TextMeshProUGUI : TMP_Text
     {
-        public override string? text { get => base.text; [MethodImpl(MethodImplOptions.NoInlining)] set => base.text = value; }
+        public override string? text { [MethodImpl(MethodImplOptions.NoInlining)] set => base.text = value; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void SetText(string? value) => base.SetText(value);
@@ -24,7 +24,7 @@ namespace TMPro
 
     public class TextMeshPro : TMP_Text
     {
-        public override string? text { get => base.text; [MethodImpl(MethodImplOptions.NoInlining)] set => base.text = value; }
+        public override string? text { [MethodImpl(MethodImplOptions.NoInlining)] set => base.text = value; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void SetText(string? value) => base.SetText(value);
