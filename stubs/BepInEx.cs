@@ -19,7 +19,7 @@ namespace BepInEx.Unity.IL2CPP
     public abstract class BasePlugin
     {
         // As the loader does, the log source is named after the plugin's BepInPlugin name.
-        protected BasePlugin() => Log = new ManualLogSource(GetType().GetCustomAttribute<BepInPlugin>()?.Name ?? GetType().Name);
+        protected BasePlugin() => Log = new ManualLogSource(GetType().GetCustomAttribute<BepInPlugin>()!.Name);
 
         public ManualLogSource Log { get; }
 
