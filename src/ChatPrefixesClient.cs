@@ -41,19 +41,19 @@ internal static class Hooks
         return value.IndexOf("<color=", System.StringComparison.Ordinal) >= 0 || value.IndexOf("<#", System.StringComparison.Ordinal) >= 0;
     }
 
-    internal static void Queue(TMP_Text __instance, string value)
+    internal static void Queue(TMP_Text text, string value)
     {
-        if (__instance == null || !HasTags(value))
+        if (text == null || !HasTags(value))
         {
             return;
         }
 
-        if (__instance.richText)
+        if (text.richText)
         {
             return;
         }
 
-        TextQueue.Enqueue(__instance);
+        TextQueue.Enqueue(text);
     }
 }
 
